@@ -55,7 +55,7 @@ namespace GarlaTra.Controller
         {
             string FileNameNoneExtension = System.IO.Path.GetFileNameWithoutExtension(path); //no extension files name
             // For C:\a\doc.pdf this gives C:\a\doc, the prefix for every page image.
-            string tmpPath = Path.GetDirectoryName(path) + @"\" + FileNameNoneExtension;
+            string tmpPath = Path.Combine(Path.GetDirectoryName(path), FileNameNoneExtension);
 
             GhostscriptProcessor processor = new GhostscriptProcessor(version, true);
             // %01d adds no zero padding and counts from 1, so page 12 becomes doc_Page_12.jpg.
