@@ -223,7 +223,8 @@ namespace UpdatePortal
                 return X509CertificateLoader.LoadPkcs12FromFile(pfx, null, X509KeyStorageFlags.Exportable);
             }
             using RSA key = RSA.Create(2048);
-            CertificateRequest request = new CertificateRequest("CN=Update portal stand-in CA", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            // A name of its own, so that Mono's trust store does not take an older CA of this stand-in for it.
+            CertificateRequest request = new CertificateRequest("CN=Update portal stand-in CA " + Guid.NewGuid().ToString("N").Substring(0, 8), key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
             request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
             request.CertificateExtensions.Add(new X509KeyUsageExtension(X509KeyUsageFlags.KeyCertSign | X509KeyUsageFlags.CrlSign, true));
             request.CertificateExtensions.Add(new X509SubjectKeyIdentifierExtension(request.PublicKey, false));
