@@ -1,0 +1,152 @@
+using System.Drawing;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Windows.Forms;
+using GarlaTra.Controller;
+using Microsoft.Win32;
+using Xunit;
+using static GarlaTra.Tests.TestSupport;
+
+namespace GarlaTra.Tests
+{
+    /// <summary>The Images tab, driven through view_Main as a user drives it.</summary>
+    public class ImageJobTests
+    {
+        public ImageJobTests()
+        {
+            Start();
+        }
+
+        [Fact]
+        public void DroppedFolderQueuesItsImagesOnlyAndShowsCountAndSize()
+        {
+            string dir = NewDir();
+            string a = MakeJpeg(Path.Combine(dir, "a.jpg"), 110, 80);
+            string b = MakeJpeg(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "sub")).FullName, "b.jpg"), 110, 80);
+            File.WriteAllText(Path.Combine(dir, "notes.jpg"), "not an image");
+            using (view_Main main = MainWithDropped(dir))
+            {
+                Assert.Equal("Files loaded: 2", Field<Label>(main, "lbl_imgCount").Text);
+                decimal mb = (new FileInfo(a).Length + new FileInfo(b).Length) / 1024m / 1024m;
+                Assert.Equal("Total file size: " + mb.ToString("0.00") + " Mb total", Field<Label>(main, "lbl_fileSize").Text);
+                Assert.True(Field<Button>(main, "btn_process").Enabled);
+            }
+        }
+
+        [Fact]
+        public void WidthProfileResizesInPlaceAndShowsSpaceSaved()
+        {
+            string image = MakeJpeg(Path.Combine(NewDir(), "photo.jpg"), 1100, 800);
+            using (view_Main main = MainWithDropped(image))
+            {
+                Field<ComboBox>(main, "cmb_profiles").SelectedItem = "Image Center (550px Width)";
+                var shown = CloseProgressWhenDone();
+                Call(main, "startProcess");
+                Assert.Equal(new Size(550, 400), SizeOf(image));
+                Assert.StartsWith("Done! Space saved: ", shown());
+                Assert.Equal("Files loaded: 0", Field<Label>(main, "lbl_imgCount").Text);
+            }
+        }
+
+        [Fact]
+        public void CustomSizeIsExactWithBothBoxesAndProportionalWithOneBlank()
+        {
+            string image = MakeJpeg(Path.Combine(NewDir(), "photo.jpg"), 1100, 800);
+            using (view_Main main = MainWithDropped(image))
+            {
+                Field<ComboBox>(main, "cmb_profiles").SelectedItem = "Custom";
+                Field<TextBox>(main, "tbx_customWidth").Text = "300";
+                Field<TextBox>(main, "tbx_customHeight").Text = "300";
+                CloseProgressWhenDone();
+                Call(main, "startProcess");
+                Assert.Equal(new Size(300, 300), SizeOf(image));
+
+                Drop(main, image);
+                Field<ComboBox>(main, "cmb_profiles").SelectedItem = "Custom";
+                Field<TextBox>(main, "tbx_customWidth").Text = " ";
+                Field<TextBox>(main, "tbx_customHeight").Text = "150";
+                CloseProgressWhenDone();
+                Call(main, "startProcess");
+                Assert.Equal("0", Field<TextBox>(main, "tbx_customWidth").Text);
+                Assert.Equal(new Size(150, 150), SizeOf(image));
+            }
+        }
+
+        [Fact]
+        public void ZipIsResizedAndWrittenBackOverTheOriginal()
+        {
+            string dir = NewDir();
+            MakeJpeg(Path.Combine(dir, "photo.jpg"), 1100, 800);
+            string zip = Path.Combine(NewDir(), "photos.zip");
+            ZipFile.CreateFromDirectory(dir, zip);
+            using (view_Main main = MainWithDropped(zip))
+            {
+                controller_Main controller = Field<controller_Main>(main, "controller_main");
+                string extracted = controller.cleanupDirs.Single()[1];
+                Assert.Equal("Files loaded: 1", Field<Label>(main, "lbl_imgCount").Text);
+                CloseProgressWhenDone();
+                Call(main, "startProcess");
+                Assert.False(Directory.Exists(extracted));
+                Assert.Empty(controller.cleanupDirs);
+            }
+            using (ZipArchive archive = ZipFile.OpenRead(zip))
+            using (Stream entry = archive.GetEntry("photo.jpg").Open())
+            using (Image image = Image.FromStream(entry))
+            {
+                Assert.Equal(new Size(550, 400), image.Size);
+            }
+        }
+
+        [Fact]
+        public void ClearEmptiesTheQueueAndDeletesExtractedZips()
+        {
+            string dir = NewDir();
+            MakeJpeg(Path.Combine(dir, "photo.jpg"), 110, 80);
+            string zip = Path.Combine(NewDir(), "photos.zip");
+            ZipFile.CreateFromDirectory(dir, zip);
+            byte[] before = File.ReadAllBytes(zip);
+            using (view_Main main = MainWithDropped(zip))
+            {
+                controller_Main controller = Field<controller_Main>(main, "controller_main");
+                string extracted = controller.cleanupDirs.Single()[1];
+                Call(main, "btn_clear_Click", main, System.EventArgs.Empty);
+                Assert.Equal(0, controller.GetFilePathListCount());
+                Assert.Equal("Files loaded: 0", Field<Label>(main, "lbl_imgCount").Text);
+                Assert.False(Directory.Exists(extracted));
+                Assert.Empty(controller.cleanupDirs);
+            }
+            Assert.Equal(before, File.ReadAllBytes(zip));
+        }
+
+        [Fact]
+        public void OverwritePromptCancelKeepsFilesAndDontAskAgainStopsIt()
+        {
+            SetSetting("OverwriteValue", "true");
+            string image = MakeJpeg(Path.Combine(NewDir(), "photo.jpg"), 1100, 800);
+            using (view_Main main = MainWithDropped(image))
+            {
+                int prompts = 0;
+                Answer<view_OverwritePrompt>(p => true, p =>
+                {
+                    prompts++;
+                    Field<CheckBox>(p, "cbx_dontAsk").Checked = true;
+                    Field<Button>(p, "btn_cancel").PerformClick();
+                });
+                Call(main, "btn_process_Click", main, System.EventArgs.Empty);
+                Assert.Equal(1, prompts);
+                Assert.Equal(new Size(1100, 800), SizeOf(image));
+                Assert.Equal("false", Registry.CurrentUser.OpenSubKey(@"Software\Telnonix\garlaTra").GetValue("OverwriteValue"));
+
+                CloseProgressWhenDone();
+                using (Answer<view_OverwritePrompt>(p => true, p => { prompts++; p.Close(); }))
+                {
+                    Call(main, "btn_process_Click", main, System.EventArgs.Empty);
+                }
+                Assert.Equal(1, prompts);
+                Assert.Equal(new Size(550, 400), SizeOf(image));
+            }
+            SetSetting("OverwriteValue", "true");
+        }
+    }
+}
