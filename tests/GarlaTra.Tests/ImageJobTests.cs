@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
@@ -16,6 +17,35 @@ namespace GarlaTra.Tests
         public ImageJobTests()
         {
             Start();
+        }
+
+        [Fact]
+        public void FirstStartWritesTheDefaultsAndListsTheProfilesWithCustom()
+        {
+            // GarlaTra itself, with a home of its own: Mono keeps the registry under it.
+            string home = NewDir();
+            string garlaTra = Path.Combine(Path.GetDirectoryName(typeof(ImageJobTests).Assembly.Location), "GarlaTra.exe");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + garlaTra + "\"") { UseShellExecute = false };
+            start.EnvironmentVariables["HOME"] = home;
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+            string settings = Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "telnonix", "garlatra", "values.xml");
+            string profiles = Path.Combine(home, ".config", "Telnonix", "profiles.dat");
+            using (Process process = Process.Start(start))
+            {
+                Pump(() => File.Exists(settings) && File.Exists(profiles) && new FileInfo(profiles).Length > 0);
+                process.Kill();
+            }
+            Assert.Contains("<value name=\"OverwriteValue\"\ntype=\"string\">true</value>", File.ReadAllText(settings));
+            Assert.Equal(new controller_Main().GenerateDefaultList().Select(p => p.Key + "|" + p.Value), File.ReadAllLines(profiles));
+
+            using (view_Main main = new view_Main())
+            {
+                ComboBox profileList = Field<ComboBox>(main, "cmb_profiles");
+                Assert.Equal(new controller_Main().GenerateDefaultList().Keys.Concat(new[] { "Custom" }), profileList.Items.Cast<string>());
+                Assert.Equal(0, profileList.SelectedIndex);
+                Assert.Equal("tab_IMG", Field<TabControl>(main, "tabControl1").SelectedTab.Name);
+                Assert.Equal(Color.FromArgb(255, 255, 255), ((Bitmap)Field<PictureBox>(main, "pb_brandBox").Image).GetPixel(10, 10));
+            }
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace GarlaTra.Tests
         {
             // Mono's ApplicationData follows XDG_CONFIG_HOME, so appDataDir lands under Root.
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
-            // As Program does on the first start.
+            // The settings key that Program creates on the first start.
             Registry.CurrentUser.CreateSubKey(@"Software\Telnonix\garlaTra").Dispose();
         }
 
