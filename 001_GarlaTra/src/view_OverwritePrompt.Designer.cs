@@ -44,7 +44,7 @@ namespace GarlaTra
             this.lbl_message.Name = "lbl_message";
             this.lbl_message.Size = new System.Drawing.Size(376, 40);
             this.lbl_message.TabIndex = 0;
-            this.lbl_message.Text = "The files in the queue will be overwritten with their resized versions. Continue?";
+            this.lbl_message.Text = "The files in the queue will be overwritten in place. Continue?";
             // 
             // cbx_dontAsk
             // 

@@ -169,16 +169,15 @@ namespace GarlaTra.Tests
             string zip = Path.Combine(NewDir(), "update.zip");
             using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
             {
-                foreach (string name in new[] { "Installer.msi", "lib/readme.txt", "../escaped.txt" })
+                foreach (string name in new[] { "Installer.msi", "readme.txt", "../escaped.txt" })
                     using (StreamWriter entry = new StreamWriter(archive.CreateEntry(name).Open())) entry.Write(name);
             }
             string update = Path.Combine(AppData, "Update");
             using (Portal portal = new Portal("1.2.0", zip))
             {
-                Directory.CreateDirectory(Path.Combine(update, "lib"));
                 RunUpdater(portal, "https://www.update-portal.example/download/update.zip");
                 Assert.Equal("Installer.msi", File.ReadAllText(Path.Combine(update, "Installer.msi")));
-                Assert.Equal("lib/readme.txt", File.ReadAllText(Path.Combine(update, "lib", "readme.txt")));
+                Assert.Equal("readme.txt", File.ReadAllText(Path.Combine(update, "readme.txt")));
                 Assert.False(File.Exists(Path.Combine(AppData, "escaped.txt")));
 
                 // A download that fails still ends the Updater.

@@ -71,12 +71,12 @@ namespace GarlaTra.Tests
         {
             Random random = new Random(width + height);
             using (Bitmap bitmap = new Bitmap(width, height))
+            using (Graphics g = Graphics.FromImage(bitmap))
             {
-                for (int x = 0; x < width; x += 4)
-                    for (int y = 0; y < height; y += 4)
-                        using (Graphics g = Graphics.FromImage(bitmap))
+                for (int x = 0; x < width; x += 10)
+                    for (int y = 0; y < height; y += 10)
                         using (Brush b = new SolidBrush(Color.FromArgb(random.Next(256), random.Next(256), random.Next(256))))
-                            g.FillRectangle(b, x, y, 4, 4);
+                            g.FillRectangle(b, x, y, 10, 10);
                 bitmap.Save(path, ImageFormat.Jpeg);
             }
             return path;
