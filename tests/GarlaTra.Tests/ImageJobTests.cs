@@ -103,13 +103,20 @@ namespace GarlaTra.Tests
             }
         }
 
-        [Fact]
-        public void ZipIsResizedAndWrittenBackOverTheOriginal()
+        /// <summary>A zip holding one 1100x800 photo.jpg.</summary>
+        private static string ZipOfPhoto()
         {
             string dir = NewDir();
             MakeJpeg(Path.Combine(dir, "photo.jpg"), 1100, 800);
             string zip = Path.Combine(NewDir(), "photos.zip");
             ZipFile.CreateFromDirectory(dir, zip);
+            return zip;
+        }
+
+        [Fact]
+        public void ZipIsResizedAndWrittenBackOverTheOriginal()
+        {
+            string zip = ZipOfPhoto();
             using (view_Main main = MainWithDropped(zip))
             {
                 controller_Main controller = Field<controller_Main>(main, "controller_main");
@@ -131,10 +138,7 @@ namespace GarlaTra.Tests
         [Fact]
         public void ClearEmptiesTheQueueAndDeletesExtractedZips()
         {
-            string dir = NewDir();
-            MakeJpeg(Path.Combine(dir, "photo.jpg"), 110, 80);
-            string zip = Path.Combine(NewDir(), "photos.zip");
-            ZipFile.CreateFromDirectory(dir, zip);
+            string zip = ZipOfPhoto();
             byte[] before = File.ReadAllBytes(zip);
             using (view_Main main = MainWithDropped(zip))
             {

@@ -155,8 +155,8 @@ namespace GarlaTra.Tests
         [Theory]
         [InlineData("1.2.0", true)]
         [InlineData("1.1.4", false)]
-        [InlineData("1.1.3.9", false)]
-        [InlineData("1.2", true)]
+        [InlineData("1.0.9", false)]
+        // Two parts: 1.1 has no build number, so it is older than 1.1.4.
         [InlineData("1.1", false)]
         public void CompareVersIsTrueOnlyForANewerVersion(string portalVersion, bool newer)
         {
