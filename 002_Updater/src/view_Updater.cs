@@ -13,7 +13,7 @@ namespace Updater
     public partial class view_Updater : Form
     {
         private BackgroundWorker bgw_UpdateProcess;
-        private string downloadURL = "http://downloads.example/resizer-win-staff";
+        private string downloadURL = "https://downloads.example/resizer-win-staff";
 
         private List<string> zipList;
 
@@ -81,6 +81,12 @@ namespace Updater
 
         private void Wc_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null || e.Cancelled)
+            {
+                WriteErrorReport(Convert.ToString(e.Error), MethodBase.GetCurrentMethod().DeclaringType.Name, "Download Failed");
+                Close();
+                return;
+            }
             bgw_UpdateProcess.RunWorkerAsync();
         }
 
@@ -103,13 +109,24 @@ namespace Updater
                         continue;
                     }
                     zipList.Add(Path.Combine(updateDir, entry.FullName));
-                    entry.ExtractToFile(destination, true);
+                    Directory.CreateDirectory(Path.GetDirectoryName(destination));
+                    // A folder entry has no name of its own and nothing to extract.
+                    if (entry.Name != "")
+                    {
+                        entry.ExtractToFile(destination, true);
+                    }
                 }
             }
         }
 
         private void bgw_UpdateProcess_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                WriteErrorReport(e.Error.ToString(), MethodBase.GetCurrentMethod().DeclaringType.Name, "Extraction Failed");
+                Close();
+                return;
+            }
             UpdateStatus("Starting Update!");
             try
             {
@@ -117,7 +134,7 @@ namespace Updater
             }
             catch (Exception b)
             {
-                Console.Write(b.ToString());
+                WriteErrorReport(b.ToString(), MethodBase.GetCurrentMethod().DeclaringType.Name, "Installer Start Failed");
             }
 
             Close();

@@ -164,12 +164,13 @@ namespace GarlaTra.Tests
         }
 
         [Fact]
-        public void UpdaterUnpacksInsideUpdateOnlyTriesTheInstallerAndCloses()
+        public void UpdaterUnpacksInsideUpdateAndTriesTheInstallerOnlyThen()
         {
             string zip = Path.Combine(NewDir(), "update.zip");
             using (ZipArchive archive = ZipFile.Open(zip, ZipArchiveMode.Create))
             {
-                foreach (string name in new[] { "Installer.msi", "readme.txt", "../escaped.txt" })
+                archive.CreateEntry("docs/");
+                foreach (string name in new[] { "docs/readme.txt", "Installer.msi", "../escaped.txt" })
                     using (StreamWriter entry = new StreamWriter(archive.CreateEntry(name).Open())) entry.Write(name);
             }
             string update = Path.Combine(AppData, "Update");
@@ -177,12 +178,26 @@ namespace GarlaTra.Tests
             {
                 RunUpdater(portal, "https://www.update-portal.example/download/update.zip");
                 Assert.Equal("Installer.msi", File.ReadAllText(Path.Combine(update, "Installer.msi")));
-                Assert.Equal("readme.txt", File.ReadAllText(Path.Combine(update, "readme.txt")));
+                Assert.Equal("docs/readme.txt", File.ReadAllText(Path.Combine(update, "docs", "readme.txt")));
                 Assert.False(File.Exists(Path.Combine(AppData, "escaped.txt")));
 
-                // A download that fails still ends the Updater.
-                RunUpdater(portal, "https://www.update-portal.example/download/missing.zip");
+                // A download that fails ends the Updater, logged, without the installer left there.
+                RunUpdaterThatFails(portal, "https://www.update-portal.example/download/missing.zip", "Download Failed");
             }
+            string broken = Path.Combine(NewDir(), "broken.zip");
+            File.WriteAllText(broken, "not a zip");
+            using (Portal portal = new Portal("1.2.0", broken))
+            {
+                RunUpdaterThatFails(portal, "https://www.update-portal.example/download/broken.zip", "Extraction Failed");
+            }
+        }
+
+        private void RunUpdaterThatFails(Portal portal, string url, string failure)
+        {
+            File.Delete(crashLog);
+            RunUpdater(portal, url);
+            Assert.Contains(failure, File.ReadAllText(crashLog));
+            Assert.DoesNotContain("Installer Start Failed", File.ReadAllText(crashLog));
         }
 
         private static void RunUpdater(Portal portal, string url)
