@@ -292,7 +292,7 @@ namespace GarlaTra
             if (fbd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 UpdateStatus("Loading");
-                EnableUIButtons();
+                DisableUIButtons();
                 List<string> FilePath = new List<string>();
                 FilePath.Add(fbd.SelectedPath);
                 bgw_DragDrop.RunWorkerAsync(FilePath);
@@ -312,7 +312,7 @@ namespace GarlaTra
             if (ofd.ShowDialog() == DialogResult.OK)
             {
                 UpdateStatus("Loading");
-                EnableUIButtons();
+                DisableUIButtons();
                 List<string> FilePath = new List<string>();
                 foreach (String file in ofd.FileNames)
                 {

@@ -1,3 +1,4 @@
+using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -62,6 +63,56 @@ namespace GarlaTra.Tests
                 Assert.Equal("Total file size: " + mb.ToString("0.00") + " Mb total", Field<Label>(main, "lbl_fileSize").Text);
                 Assert.True(Field<Button>(main, "btn_process").Enabled);
             }
+        }
+
+        [Fact]
+        public void PickersStayOffUntilTheirFilesAreLoaded()
+        {
+            // A JPEG by its bytes that Mono's file dialog doesn't list, in the folder where that
+            // dialog first opens: answered while it makes thumbnails, it never closes.
+            string dir = NewDir();
+            string image = MakeJpeg(Path.Combine(dir, "photo.dat"), 110, 80);
+            string workingDir = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = dir;
+            try
+            {
+                using (view_Main main = new view_Main())
+                {
+                    main.Show();
+                    Pick(main, "btn_filePick_Click", image);
+                    Pick(main, "btn_folderPick_Click", dir);
+                    Assert.Equal("Files loaded: 2", Field<Label>(main, "lbl_imgCount").Text);
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingDir;
+            }
+        }
+
+        /// <summary>Clicks a picker and answers Mono's dialog with the path, as the user does.</summary>
+        private static void Pick(view_Main main, string click, string path)
+        {
+            Answer<Form>(f => f.GetType().Name == "DialogForm", f =>
+            {
+                CommonDialog dialog = Field<CommonDialog>(f, "owner");
+                if (dialog is FolderBrowserDialog)
+                {
+                    ((FolderBrowserDialog)dialog).SelectedPath = path;
+                    Field<Button>(dialog, "okButton").PerformClick();
+                }
+                else
+                {
+                    Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                    Field<Button>(dialog, "openSaveButton").PerformClick();
+                }
+            });
+            Call(main, click, main, System.EventArgs.Empty);
+            // A second pick now would start the busy loader again.
+            Assert.False(Field<Button>(main, "btn_filePick").Enabled);
+            Assert.False(Field<Button>(main, "btn_folderPick").Enabled);
+            Loaded(main);
+            Assert.True(Field<Button>(main, "btn_filePick").Enabled);
         }
 
         [Fact]

@@ -89,7 +89,11 @@ namespace GarlaTra.Tests
 
         public static T Field<T>(object target, string name)
         {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+            const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+            // A base class's private field is found only on that class.
+            Type type = target.GetType();
+            while (type.GetField(name, flags) == null) type = type.BaseType;
+            return (T)type.GetField(name, flags).GetValue(target);
         }
 
         public static void Call(object target, string name, params object[] args)
@@ -118,8 +122,8 @@ namespace GarlaTra.Tests
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
-                TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible);
-                if (form != null && ready(form))
+                TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault(f => f.Visible && ready(f));
+                if (form != null)
                 {
                     timer.Stop();
                     act(form);
@@ -154,6 +158,12 @@ namespace GarlaTra.Tests
         {
             DataObject data = new DataObject(DataFormats.FileDrop, paths);
             Call(main, "panel1_DragDrop", main, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Loaded(main);
+        }
+
+        /// <summary>Waits until the main window has loaded what it was given.</summary>
+        public static void Loaded(view_Main main)
+        {
             BackgroundWorker worker = Field<BackgroundWorker>(main, "bgw_DragDrop");
             Pump(() => !worker.IsBusy);
             // Lets the queued label updates and RunWorkerCompleted run.
