@@ -1,7 +1,9 @@
 // Stand-in for Ghostscript.NET's GhostscriptProcessor: hands the arguments on to Debian's gs.
+using System;
+
 namespace Ghostscript.NET.Processor
 {
-    public class GhostscriptProcessor
+    public class GhostscriptProcessor : IDisposable
     {
         public GhostscriptProcessor(GhostscriptVersionInfo version, bool fromMemory)
         {
@@ -11,6 +13,11 @@ namespace Ghostscript.NET.Processor
         public void Process(string[] args)
         {
             GhostscriptRunner.Run(args);
+        }
+
+        /// <summary>Each gs run has ended by the time Process returns: nothing is left to free.</summary>
+        public void Dispose()
+        {
         }
     }
 }

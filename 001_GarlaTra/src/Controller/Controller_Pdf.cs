@@ -57,10 +57,12 @@ namespace GarlaTra.Controller
             // For C:\a\doc.pdf this gives C:\a\doc, the prefix for every page image.
             string tmpPath = Path.Combine(Path.GetDirectoryName(path), FileNameNoneExtension);
 
-            GhostscriptProcessor processor = new GhostscriptProcessor(version, true);
-            // %01d adds no zero padding and counts from 1, so page 12 becomes doc_Page_12.jpg.
-            string[] args = CreateTestArgs(path, tmpPath + "_Page_%01d.jpg");
-            processor.Process(args);
+            using (GhostscriptProcessor processor = new GhostscriptProcessor(version, true))
+            {
+                // %01d adds no zero padding and counts from 1, so page 12 becomes doc_Page_12.jpg.
+                string[] args = CreateTestArgs(path, tmpPath + "_Page_%01d.jpg");
+                processor.Process(args);
+            }
             List<string> ImgLst = new List<string>();
 
             GhostscriptRasterizer rst = null;
@@ -114,8 +116,10 @@ namespace GarlaTra.Controller
             argList.Add("-sOutputFile=" + outputPath);
             argList.Add("-f" + inputPath);
 
-            GhostscriptProcessor processor = new GhostscriptProcessor(version, true);
-            processor.Process(argList.ToArray());
+            using (GhostscriptProcessor processor = new GhostscriptProcessor(version, true))
+            {
+                processor.Process(argList.ToArray());
+            }
 
             // The original is replaced only after Process returns.
             File.Delete(inputPath);
