@@ -22,7 +22,7 @@ namespace GarlaTra.Tests
         public readonly string Proxy;
         private readonly Process process;
 
-        public Portal(string release = null, string zip = null)
+        public Portal(string release = null, string zip = null, bool trusted = true)
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -36,7 +36,7 @@ namespace GarlaTra.Tests
             if (release != null) args += " --release " + release + " \"" + zip + "\"";
             process = Process.Start(new ProcessStartInfo("dotnet", args) { UseShellExecute = false, RedirectStandardOutput = true });
             Assert.StartsWith("Update portal stand-in listening", process.StandardOutput.ReadLine());
-            Process.Start(new ProcessStartInfo("cert-sync", "--quiet --user \"" + Path.Combine(Data, "ca.crt") + "\"") { UseShellExecute = false }).WaitForExit();
+            if (trusted) Process.Start(new ProcessStartInfo("cert-sync", "--quiet --user \"" + Path.Combine(Data, "ca.crt") + "\"") { UseShellExecute = false }).WaitForExit();
         }
 
         public string Recorded(string file)
@@ -79,22 +79,25 @@ namespace GarlaTra.Tests
                 if (check != null) check(main);
                 Field<PictureBox>(main, "pb_brandBox").Image.Dispose();
             }
-            // getBannerImage leaves the banner file open for as long as the image lives; a second
-            // start in this process must be able to write it again.
-            GC.Collect();
-            GC.WaitForPendingFinalizers();
+        }
+
+        private static Color BannerPixel(view_Main main)
+        {
+            return ((Bitmap)Field<PictureBox>(main, "pb_brandBox").Image).GetPixel(10, 10);
         }
 
         [Fact]
-        public void OnlineStartShowsThePortalBanner()
+        public void OnlineStartShowsThePortalBannerOrTheBundledOneWhenItCantBeFetched()
         {
+            // The connectivity check is plain http, the banner https: with the CA not trusted only
+            // the banner fails.
+            using (Portal portal = new Portal(trusted: false))
+            {
+                StartOnline(portal, main => Assert.Equal(Color.FromArgb(255, 255, 255), BannerPixel(main)));
+            }
             using (Portal portal = new Portal())
             {
-                StartOnline(portal, main =>
-                {
-                    Bitmap banner = (Bitmap)Field<PictureBox>(main, "pb_brandBox").Image;
-                    Assert.Equal(Color.FromArgb(0x2f, 0x6d, 0xb5), banner.GetPixel(10, 10));
-                });
+                StartOnline(portal, main => Assert.Equal(Color.FromArgb(0x2f, 0x6d, 0xb5), BannerPixel(main)));
             }
         }
 

@@ -598,9 +598,9 @@ namespace GarlaTra.Controller {
             return Path.Combine(appDataDir,"banner");
         }
         public Image getBannerImage() {
-            // The stream is left open because GDI+ needs it for the whole lifetime of the returned
-            // image.
-            return Image.FromStream(File.Open(getBannerPath(), FileMode.Open));
+            // GDI+ needs the stream for the whole lifetime of the returned image, so the file is read
+            // into memory and not kept open.
+            return Image.FromStream(new MemoryStream(File.ReadAllBytes(getBannerPath())));
         }
         public void downloadBannerImage() {
             string filePath = getBannerPath();
@@ -608,23 +608,29 @@ namespace GarlaTra.Controller {
             if (File.Exists(Path.Combine(appDataDir, "staff.dat"))) {
                 url = "https://www.update-portal.example/garlatra-banner-staff";
             }
-            using (WebClient wc = new WebClient())
-            using (Image img = Image.FromStream(new MemoryStream(wc.DownloadData(url))))
-            {
-                // A banner in any format other than JPEG, PNG or GIF is not saved, so
-                // hasBannerDownloaded stays false.
-                if (ImageFormat.Jpeg.Equals(img.RawFormat))
+            try {
+                using (WebClient wc = new WebClient())
+                using (Image img = Image.FromStream(new MemoryStream(wc.DownloadData(url))))
                 {
-                    img.Save(filePath, ImageFormat.Jpeg);
+                    // A banner in any format other than JPEG, PNG or GIF is not saved, so
+                    // hasBannerDownloaded stays false.
+                    if (ImageFormat.Jpeg.Equals(img.RawFormat))
+                    {
+                        img.Save(filePath, ImageFormat.Jpeg);
+                    }
+                    else if (ImageFormat.Png.Equals(img.RawFormat))
+                    {
+                        img.Save(filePath, ImageFormat.Png);
+                    }
+                    else if (ImageFormat.Gif.Equals(img.RawFormat))
+                    {
+                        img.Save(filePath, ImageFormat.Gif);
+                    }
                 }
-                else if (ImageFormat.Png.Equals(img.RawFormat))
-                {
-                    img.Save(filePath, ImageFormat.Png);
-                }
-                else if (ImageFormat.Gif.Equals(img.RawFormat))
-                {
-                    img.Save(filePath, ImageFormat.Gif);
-                }
+            }
+            catch (Exception) {
+                // A banner that can't be fetched leaves view_Main on the bundled or earlier one.
+                Console.WriteLine("Couldnt download the banner...");
             }
 
         }
