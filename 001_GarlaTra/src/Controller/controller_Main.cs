@@ -488,12 +488,13 @@ namespace GarlaTra.Controller {
                     string ZipTMPPath = Path.Combine(appDataDir, "tmp.zip");
                     if (fullCleanup)
                     {
+                        File.Delete(ZipTMPPath);
                         ZipFile.CreateFromDirectory(done, ZipTMPPath);
                         File.Copy(ZipTMPPath, location, true);
                     }
                     Directory.Delete(done, true);
-                    // tmp.zip is removed on every pass, because CreateFromDirectory throws if the
-                    // target already exists.
+                    // tmp.zip is removed before and after every pass, because CreateFromDirectory
+                    // throws if the target already exists.
                     File.Delete(ZipTMPPath);
                 }
             }
