@@ -68,8 +68,9 @@ namespace GarlaTra.Tests
         [Fact]
         public void PickersStayOffUntilTheirFilesAreLoaded()
         {
-            // A JPEG by its bytes that Mono's file dialog doesn't list, in the folder where that
-            // dialog first opens: answered while it makes thumbnails, it never closes.
+            // Mono's file dialog makes thumbnails of the images it lists and, answered while it
+            // does, never closes. It first opens in the working folder, and its image filter
+            // doesn't list photo.dat, which GarlaTra takes as a JPEG by its bytes.
             string dir = NewDir();
             string image = MakeJpeg(Path.Combine(dir, "photo.dat"), 110, 80);
             string workingDir = Environment.CurrentDirectory;
