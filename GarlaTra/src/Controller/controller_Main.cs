@@ -163,31 +163,31 @@ namespace GarlaTra.Controller {
         //Checks for update
         public void CheckForUpdate() {
             string url;
-            string amod = "";
+            string bitVersion = "";
             if (Environment.Is64BitOperatingSystem)
             {
-                amod = "x64";
+                bitVersion = "x64";
             }
             else
             {
-                amod = "x86";
+                bitVersion = "x86";
             }
             if (File.Exists(Path.Combine(appDataDir, "dev.dat"))) {
                 if (File.Exists(Path.Combine(appDataDir, "staff.dat"))) {//Staff Dev
                     // The dev.dat and staff.dat marker files in appDataDir choose the server and
                     // access level. Only whether they exist matters, not what they contain.
-                    url = "https://www.dev.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=staff&assembly="+amod;
+                    url = "https://www.dev.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=staff&assembly="+bitVersion;
                 }
                 else {// liaison dev
-                    url = "https://www.dev.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=liaison&assembly="+amod;
+                    url = "https://www.dev.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=liaison&assembly="+bitVersion;
                 }
             }
             else {
                 if (File.Exists(Path.Combine(appDataDir, "staff.dat"))) {//staff prod
-                    url = "https://www.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=staff&assembly="+amod;
+                    url = "https://www.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=staff&assembly="+bitVersion;
                 }
                 else {	//liaison prod
-                    url = "https://www.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=liaison&assembly=" + amod;
+                    url = "https://www.update-portal.example/api/software/latest.json?app=ImageResizer&os=win&access=liaison&assembly=" + bitVersion;
                 }
             }
             ClientVersion cVersion = new ClientVersion();
@@ -402,14 +402,14 @@ namespace GarlaTra.Controller {
             set { this.selectedPage = value; }
         }
 
-        public void SubmitCrashLog(string x) {
+        public void SubmitCrashLog(string crashLog) {
             string url = "";
             if (File.Exists(Path.Combine(appDataDir, "dev.dat"))) {
-                // x is appended to the query as given, and the body is sent empty.
-                url = "http://www.dev.update-portal.example/api/error/log.json?app=resizer&data=" + x;
+                // crashLog is appended to the query as given, and the body is sent empty.
+                url = "http://www.dev.update-portal.example/api/error/log.json?app=resizer&data=" + crashLog;
             }
             else {
-                url = "http://www.update-portal.example/api/error/log.json?app=resizer&data=" + x;
+                url = "http://www.update-portal.example/api/error/log.json?app=resizer&data=" + crashLog;
             }
             var newData = "";
             try {
@@ -482,17 +482,17 @@ namespace GarlaTra.Controller {
         public void CleanupDirs(bool fullCleanup) {
             if(this.cleanupDirs.Count() > 0) {
                 foreach (var folder in this.cleanupDirs) {
-                    var location = folder[0];
-                    var done = folder[1];                
+                    var zipPath = folder[0];
+                    var extractPath = folder[1];                
 
                     string ZipTMPPath = Path.Combine(appDataDir, "tmp.zip");
                     if (fullCleanup)
                     {
                         File.Delete(ZipTMPPath);
-                        ZipFile.CreateFromDirectory(done, ZipTMPPath);
-                        File.Copy(ZipTMPPath, location, true);
+                        ZipFile.CreateFromDirectory(extractPath, ZipTMPPath);
+                        File.Copy(ZipTMPPath, zipPath, true);
                     }
-                    Directory.Delete(done, true);
+                    Directory.Delete(extractPath, true);
                     // tmp.zip is removed before and after every pass, because CreateFromDirectory
                     // throws if the target already exists.
                     File.Delete(ZipTMPPath);
