@@ -15,7 +15,7 @@ namespace GarlaTra
         {
             // The settings key is read without a null check, so it is made here on the first start,
             // with the overwrite prompt switched on.
-            if (controller_Main.getRegistryValue(@"Software\Telnonix\garlaTra") == null)
+            if (controller_Main.getRegistryKey(@"Software\Telnonix\garlaTra") == null)
             {
                 using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\Telnonix\garlaTra"))
                 {

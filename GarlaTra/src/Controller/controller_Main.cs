@@ -436,22 +436,22 @@ namespace GarlaTra.Controller {
         public bool getOverwriteValue() {
             // This returns null when the key does not exist, so the GetValue call throws in that
             // case. An absent value converts to false.
-            if (Convert.ToBoolean(getRegistryValue(@"Software\Telnonix\garlaTra").GetValue("OverwriteValue"))) {
+            if (Convert.ToBoolean(getRegistryKey(@"Software\Telnonix\garlaTra").GetValue("OverwriteValue"))) {
                 return true;
             }
             return false;
         }
         public void disableOverwritePopup() {
-            getRegistryValue(@"Software\Telnonix\garlaTra").SetValue("OverwriteValue", "false");
+            getRegistryKey(@"Software\Telnonix\garlaTra").SetValue("OverwriteValue", "false");
         }
         public bool GetFastProcessValue() {
-            if (Convert.ToBoolean(getRegistryValue(@"Software\Telnonix\garlaTra").GetValue("FastProcessValue"))) {
+            if (Convert.ToBoolean(getRegistryKey(@"Software\Telnonix\garlaTra").GetValue("FastProcessValue"))) {
                 return true;
             }
             return false;
         }
         public void EnableFastProcess() {
-            getRegistryValue(@"Software\Telnonix\garlaTra").SetValue("FastProcessValue", "true");
+            getRegistryKey(@"Software\Telnonix\garlaTra").SetValue("FastProcessValue", "true");
         }
 
         public bool CheckForZip(string path) {
@@ -501,7 +501,7 @@ namespace GarlaTra.Controller {
         }
 
         public bool InitialCheckIn() {
-            return Convert.ToBoolean(getRegistryValue(@"Software\Telnonix\garlaTra").GetValue("CheckInValue"));
+            return Convert.ToBoolean(getRegistryKey(@"Software\Telnonix\garlaTra").GetValue("CheckInValue"));
         }
 
         public void ProcessInitalCheckIn() {
@@ -546,7 +546,7 @@ namespace GarlaTra.Controller {
             // The check-in is marked done only when the reply contains "success". On failure the
             // response stays "", so it is retried on the next call.
             if (response.Contains("success")) {
-                getRegistryValue(@"Software\Telnonix\garlaTra").SetValue("CheckInValue", true);
+                getRegistryKey(@"Software\Telnonix\garlaTra").SetValue("CheckInValue", true);
             }
         }
         public static string RandomString(int length) {
@@ -583,7 +583,7 @@ namespace GarlaTra.Controller {
                 crashFile.WriteLine();
             }
         }
-        public static RegistryKey getRegistryValue(string keyPath) {
+        public static RegistryKey getRegistryKey(string keyPath) {
             // Opens the key writable so the setters above can use it. Returns null if the key is
             // absent.
             return Registry.CurrentUser.OpenSubKey(keyPath, true);
