@@ -28,7 +28,7 @@ namespace GarlaTra.Controller
             this.version = new GhostscriptVersionInfo(new System.Version(0, 0, 0), this.basePath + @"\gsdll32.dll", string.Empty, default(GhostscriptLicense));
         }
 
-        string[] CreateTestArgs(string inputPath, string outputPath)
+        string[] CreateJpegArgs(string inputPath, string outputPath)
         {
             List<string> argList = new List<string>();
 
@@ -55,12 +55,12 @@ namespace GarlaTra.Controller
         {
             string FileNameNoneExtension = System.IO.Path.GetFileNameWithoutExtension(path); //no extension files name
             // For C:\a\doc.pdf this gives C:\a\doc, the prefix for every page image.
-            string tmpPath = Path.Combine(Path.GetDirectoryName(path), FileNameNoneExtension);
+            string pagePathPrefix = Path.Combine(Path.GetDirectoryName(path), FileNameNoneExtension);
 
             using (GhostscriptProcessor processor = new GhostscriptProcessor(version, true))
             {
                 // %01d adds no zero padding and counts from 1, so page 12 becomes doc_Page_12.jpg.
-                string[] args = CreateTestArgs(path, tmpPath + "_Page_%01d.jpg");
+                string[] args = CreateJpegArgs(path, pagePathPrefix + "_Page_%01d.jpg");
                 processor.Process(args);
             }
             List<string> ImgLst = new List<string>();
@@ -77,7 +77,7 @@ namespace GarlaTra.Controller
                 {
                     // Must match the output pattern above, or the paths point to files that were
                     // never written.
-                    ImgLst.Add(tmpPath + @"_Page_" + i + ".jpg");
+                    ImgLst.Add(pagePathPrefix + @"_Page_" + i + ".jpg");
                 }
 
                 return ImgLst;
