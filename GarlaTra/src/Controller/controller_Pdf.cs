@@ -46,8 +46,7 @@ namespace GarlaTra.Controller
             argList.Add("-dGraphicsAlphaBits=4");
             argList.Add("-sOutputFile=" + outputPath);
             argList.Add("-f" + inputPath);
-            string[] args = argList.ToArray();
-            return args;
+            return argList.ToArray();
         }
 
 
@@ -65,8 +64,7 @@ namespace GarlaTra.Controller
             }
             List<string> ImgLst = new List<string>();
 
-            GhostscriptRasterizer rst = null;
-            using (rst = new GhostscriptRasterizer())
+            using (GhostscriptRasterizer rst = new GhostscriptRasterizer())
             {
 
 
@@ -86,8 +84,6 @@ namespace GarlaTra.Controller
 
         public void CompressPDF(string inputPath)
         {
-            string FileNameNoneExtension = System.IO.Path.GetFileNameWithoutExtension(inputPath); //no extension files name
-
             // The temporary file sits in the same folder as the input, so the move below stays on
             // one volume.
             string outputPath = Path.Combine(Path.GetDirectoryName(inputPath), @"tmp.pdf");
