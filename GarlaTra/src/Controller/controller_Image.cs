@@ -188,8 +188,8 @@ namespace GarlaTra.Controller {
             if (maxHeightTemp == 0) {
                 maxHeightTemp = height;
             }
-            double wRatio = (double)maxWidthTemp / (double)width;
-            double hRatio = (double)maxHeightTemp / (double)height;
+            double wRatio = (double)maxWidthTemp / width;
+            double hRatio = (double)maxHeightTemp / height;
             double ratio = Math.Min(wRatio, hRatio);
             returnSizes.Add((int)(width * ratio));
             returnSizes.Add((int)(height * ratio));
