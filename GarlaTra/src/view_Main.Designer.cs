@@ -168,8 +168,8 @@ namespace GarlaTra
             this.tab_IMG.Size = new System.Drawing.Size(522, 329);
             this.tab_IMG.TabIndex = 0;
             this.tab_IMG.Text = "Images";
-            this.tab_IMG.DragDrop += new System.Windows.Forms.DragEventHandler(this.panel1_DragDrop);
-            this.tab_IMG.DragEnter += new System.Windows.Forms.DragEventHandler(this.panel1_DragEnter);
+            this.tab_IMG.DragDrop += new System.Windows.Forms.DragEventHandler(this.tab_DragDrop);
+            this.tab_IMG.DragEnter += new System.Windows.Forms.DragEventHandler(this.tab_DragEnter);
             // 
             // lbl_loading
             // 
@@ -223,8 +223,8 @@ namespace GarlaTra
             this.tab_PDF.Size = new System.Drawing.Size(522, 329);
             this.tab_PDF.TabIndex = 1;
             this.tab_PDF.Text = "PDF";
-            this.tab_PDF.DragDrop += new System.Windows.Forms.DragEventHandler(this.panel1_DragDrop);
-            this.tab_PDF.DragEnter += new System.Windows.Forms.DragEventHandler(this.panel1_DragEnter);
+            this.tab_PDF.DragDrop += new System.Windows.Forms.DragEventHandler(this.tab_DragDrop);
+            this.tab_PDF.DragEnter += new System.Windows.Forms.DragEventHandler(this.tab_DragEnter);
             // 
             // lbl_pdfStatus
             // 

@@ -147,7 +147,7 @@ namespace GarlaTra
             // "Custom".
             cmb_profiles.SelectedIndex = 0;
         }
-        private void panel1_DragEnter(object sender, DragEventArgs e)
+        private void tab_DragEnter(object sender, DragEventArgs e)
         {
             // While the worker is busy the effect stays at its default of None, so the drop is
             // refused. This matters because calling RunWorkerAsync on a busy BackgroundWorker
@@ -158,7 +158,7 @@ namespace GarlaTra
                 else e.Effect = DragDropEffects.None;
             }
         }
-        private void panel1_DragDrop(object sender, DragEventArgs e)
+        private void tab_DragDrop(object sender, DragEventArgs e)
         {
             // Status is set before the buttons are disabled and the worker is started, so the
             // "Loading" text shows at once.

@@ -157,7 +157,7 @@ namespace GarlaTra.Tests
         public static void Drop(view_Main main, params string[] paths)
         {
             DataObject data = new DataObject(DataFormats.FileDrop, paths);
-            Call(main, "panel1_DragDrop", main, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Call(main, "tab_DragDrop", main, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
             Loaded(main);
         }
 
