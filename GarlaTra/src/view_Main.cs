@@ -77,7 +77,7 @@ namespace GarlaTra
 
             // SelectedPage decides which tab's labels UpdateStatus and UpdateFileCount write to,
             // so it must be set before those run.
-            controller_main.SelectedPage = tabControl1.SelectedTab.Name.ToString();
+            controller_main.SelectedPage = tabControl1.SelectedTab.Name;
             UpdateComboBox();
 
 
@@ -136,7 +136,6 @@ namespace GarlaTra
         /// </summary>
         private void UpdateComboBox()
         {
-            string Mode = controller_main.SelectedPage;
             cmb_profiles.Items.Clear();
             foreach (KeyValuePair<string, string> entry in controller_main.GetPresetList())
             {
@@ -260,7 +259,7 @@ namespace GarlaTra
 
             // The PDF tab has no pixel dimensions, so job dimensions are only set for the image
             // tab.
-            if (tabControl1.TabPages[tabControl1.SelectedIndex].Name.ToString() != "tab_PDF")
+            if (tabControl1.TabPages[tabControl1.SelectedIndex].Name != "tab_PDF")
             {
                 controller_main.SetJobDimensions(cmb_profiles.SelectedItem.ToString());
             }
@@ -270,7 +269,7 @@ namespace GarlaTra
             view_Progress = new view_Progress(controller_main);
             // SelectedPage is taken from the tab that is active right now, so the progress dialog
             // works on the same page the user started from.
-            controller_main.SelectedPage = tabControl1.TabPages[tabControl1.SelectedIndex].Name.ToString();
+            controller_main.SelectedPage = tabControl1.TabPages[tabControl1.SelectedIndex].Name;
             UpdateComboBox();
             view_Progress.ShowDialog();
             // ShowDialog blocks until the progress dialog closes, so the queue is reset only after
@@ -428,7 +427,7 @@ namespace GarlaTra
         private void tabControl1_Selected(object sender, TabControlEventArgs e)
         {
             // Switching tabs rebuilds the profile list and refreshes the count for that tab.
-            controller_main.SelectedPage = e.TabPage.Name.ToString();
+            controller_main.SelectedPage = e.TabPage.Name;
             UpdateComboBox();
             UpdateFileCount();
         }
