@@ -53,9 +53,9 @@ namespace Updater
                 {
                     p.Kill();
                 }
-                catch (Exception message)
+                catch (Exception error)
                 {
-                    WriteErrorReport(message.ToString(), MethodBase.GetCurrentMethod().DeclaringType.Name, "Process Kill Failed");
+                    WriteErrorReport(error.ToString(), MethodBase.GetCurrentMethod().DeclaringType.Name, "Process Kill Failed");
                 }
             }
 
@@ -132,9 +132,9 @@ namespace Updater
             {
                 Process.Start(Path.Combine(updateDir, "Installer.msi"));
             }
-            catch (Exception b)
+            catch (Exception error)
             {
-                WriteErrorReport(b.ToString(), MethodBase.GetCurrentMethod().DeclaringType.Name, "Installer Start Failed");
+                WriteErrorReport(error.ToString(), MethodBase.GetCurrentMethod().DeclaringType.Name, "Installer Start Failed");
             }
 
             Close();
