@@ -216,7 +216,7 @@ namespace GarlaTra.Controller {
                     newImage.Save(filePath, GetEncoder(ImageFormat.Jpeg), myEncoderParameters);
                 }
             }
-            catch (Exception err) {
+            catch (Exception) {
             }
         }
         public void SetMaxWidth(int width) {

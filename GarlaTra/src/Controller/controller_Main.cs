@@ -204,7 +204,7 @@ namespace GarlaTra.Controller {
                     }
                 }
             }
-            catch (Exception err){
+            catch (Exception){
                 // On any network or parse failure, version_number stays null and no prompt
                 // appears.
                 Console.WriteLine("Couldnt reach chosen server...");
