@@ -123,6 +123,9 @@ namespace GarlaTra
             {
                 DisableUIButtons();
                 List<string> FilePaths = new List<string>(MyCommands);
+                // The worker's BeginInvoke needs the window's handle, which Application.Run
+                // would only create once the worker may already be running.
+                CreateHandle();
                 bgw_DragDrop.RunWorkerAsync(FilePaths);
             }
         }
